@@ -31,8 +31,9 @@ public class PlatformManager : MonoBehaviour
 
     void Start()
     {
-        // Starts at child 1, not 0, so the first cell gets no tile or spike.
-        createObjects(2, 4);
+        // Child positions under pos are 1-based here; (1, 4) spawns children 0 to 3, the first
+        // four grid cells.
+        createObjects(1, 4);
         roundTimer = roundTime;
         cm = cam.GetComponent<CamManager>();
         p = player.GetComponent<PlayerMovementManager>();

@@ -34,7 +34,8 @@ public class QuitMsgCreator : MonoBehaviour {
         t = Time.time;
         money = PlayerPrefs.GetInt("money");
         shop = PlayerPrefs.GetString("shoplist");
-        // countTheme is never reset, so each call adds the locked themes to the count again.
+        // countTheme starts from zero, so each call counts the themes locked now.
+        countTheme = 0;
         shoplistToArray();
 
         if (t < 30)
