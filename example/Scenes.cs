@@ -11,7 +11,10 @@ public static class Scenes
 {
     // The theme materials, made once and shared by every scene as assets are: tiles, spikes,
     // player, echoes (the tiles' colour again) and coins (the inverse of the player's).
-    public static readonly Material[] ele = Enumerable.Range(0, 5).Select(i => new Material { name = "ele[" + i + "]" }).ToArray();
+    public static readonly Material[] ele = Enumerable.Range(0, 5).Select(i => new Material { name = "ele[" + i + "]", color = Swatch(0, i % 3) }).ToArray();
+
+    // Each theme's three swatch colours.
+    static Color Swatch(int theme, int i) => new Color((0.1f * theme + 0.3f * i) % 1, 0.9f - 0.07f * theme, 0.2f + 0.35f * i);
 
     public static void Register()
     {
@@ -97,7 +100,7 @@ public static class Scenes
         {
             shop.themes[i] = Make("themes[" + i + "]", canvas);
             for (int j = 0; j < 3; j++)
-                Picture("swatch", shop.themes[i].transform, new Color((0.1f * i + 0.3f * j) % 1, 0.9f - 0.07f * i, 0.2f + 0.35f * j));
+                Picture("swatch", shop.themes[i].transform, Swatch(i, j));
             shop.lck[i] = Make("lck[" + i + "]", canvas);
             Text("price", shop.lck[i].transform);
             Picture("lock", shop.lck[i].transform, Color.white);
