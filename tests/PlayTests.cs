@@ -69,7 +69,7 @@ public class PlayTests : GameTest
     [Fact]
     public void Spike_patterns_fire_between_min_and_max_traps()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < 30; i++)
         {
             Play("Trap_Game");
             OutOfReach();
