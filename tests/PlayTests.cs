@@ -181,23 +181,22 @@ public class PlayTests : GameTest
     [Fact]
     public void Game_over_keeps_the_high_score_until_beaten_and_pays_one_per_10_s_plus_coins()
     {
-        Play("Trap_Game");
-        PlayerPrefs.SetInt("rHScore", 1000);
-        OutOfReach();
-        Run("wait 25.5");
-        P.coins = 3;
-        Run("click onPause", "click onPauseHome", "wait 0.1");
+        void GameOver(string scene, string best, int score, string seconds, int coins)
+        {
+            Play(scene);
+            PlayerPrefs.SetInt(best, score);
+            OutOfReach();
+            Run("wait " + seconds);
+            P.coins = coins;
+            Run("click onPause", "click onPauseHome", "wait 0.1");
+        }
+        GameOver("Trap_Game", "rHScore", 1000, "25.5", 3);
         Assert.Equal("+5", Text("txt_money"));
         Assert.Equal("HIGH SCORE : 1000", Text("txt_h_Score"));
         Assert.Equal(25, PlayerPrefs.GetInt("rScore"));
         Run("click onGameOverHome", "wait 0.1");
         Assert.Equal(5, PlayerPrefs.GetInt("money"));
-        Play("Linear");
-        PlayerPrefs.SetInt("lHScore", 3);
-        OutOfReach();
-        Run("wait 12.5");
-        P.coins = 2;
-        Run("click onPause", "click onPauseHome", "wait 0.1");
+        GameOver("Linear", "lHScore", 3, "12.5", 2);
         Assert.Equal("HIGH SCORE : 12", Text("txt_h_Score"));
         Assert.Equal(12, PlayerPrefs.GetInt("lHScore"));
         Assert.Contains("scene: Linear", Output("click onRestart"));

@@ -30,7 +30,6 @@ namespace UnityEngine
             Time.timeScale = 1;
             Input.held.Clear();
             quit = false;
-            objects.Clear();
             pendingScene = scene;
             Load();
         }

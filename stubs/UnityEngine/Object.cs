@@ -15,7 +15,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original, (Transform)null);
-            Transform t = copy as Transform ?? (copy as GameObject)?.transform ?? (copy as Component).transform;
+            Transform t = (copy as GameObject)?.transform ?? (copy as Component).transform;
             t.position = position;
             t.rotation = rotation;
             return copy;
@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f)
         {
-            Engine.destroys.Add(((obj as GameObject) ?? (obj as Component).gameObject, Time.time + t));
+            Engine.destroys.Add(((GameObject)obj, Time.time + t));
         }
     }
 
