@@ -71,7 +71,7 @@ public static class Commands
     // What a Button's On Click does: calls the method on the first active component that has it.
     static void Click(string method, string argument)
     {
-        foreach (MonoBehaviour s in Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray())
+        foreach (MonoBehaviour s in Engine.Scripts)
         {
             MethodInfo m = s.GetType().GetMethod(method);
             if (m == null) continue;

@@ -21,6 +21,9 @@ namespace UnityEngine
         // The objects of the scene, in the order they were made.
         public static IEnumerable<GameObject> Objects => objects;
 
+        // The scripts of the active objects, in the same order.
+        public static MonoBehaviour[] Scripts => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
+
         public static void Register(string scene, Action build) => builders[scene] = build;
 
         // Starts the app anew at the given scene.
@@ -56,7 +59,7 @@ namespace UnityEngine
         {
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            MonoBehaviour[] scripts = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
+            MonoBehaviour[] scripts = Scripts;
             foreach (MonoBehaviour s in scripts.Where(s => !s.awoken))
             {
                 s.awoken = true;
@@ -117,8 +120,7 @@ namespace UnityEngine
         // Calls a message on every active script, as when the app goes to the background.
         public static void SendToAll(string message, object argument)
         {
-            foreach (MonoBehaviour s in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray())
-                Send(s, message, argument);
+            foreach (MonoBehaviour s in Scripts) Send(s, message, argument);
         }
 
         // Messages are found by name, public or private; what a script throws is printed and the
