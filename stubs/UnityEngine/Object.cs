@@ -7,8 +7,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        string objectName;
-        public virtual string name { get => objectName; set => objectName = value; }
+        public virtual string name { get; set; }
 
         // Copies the object, its children and their components with their field values; a copy
         // keeps the original's activeSelf.
