@@ -20,11 +20,11 @@ public class Rotation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// These are quaternion components, not Euler angles, used as a look direction when reset.
+		// The starting rotation as Euler angles, restored when reset.
 		resetRotate = new Vector3 (
-			transform.rotation.x,
-			transform.rotation.y,
-			transform.rotation.z
+			transform.rotation.eulerAngles.x,
+			transform.rotation.eulerAngles.y,
+			transform.rotation.eulerAngles.z
 			);
 	}
 	
@@ -36,7 +36,7 @@ public class Rotation : MonoBehaviour {
             // Reset also stops rotation: the stop branch below clears all axis flags in the same
             // frame.
             isStop = true;
-            transform.rotation = Quaternion.LookRotation(resetRotate);
+            transform.rotation = Quaternion.Euler(resetRotate);
             isReset = false;
             r = Vector3.zero;
         }

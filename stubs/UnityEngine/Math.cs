@@ -77,6 +77,8 @@ namespace UnityEngine
             return new Quaternion(a.x, a.y, a.z, MathF.Cos(half));
         }
 
+        public static Quaternion Euler(Vector3 angles) => Euler(angles.x, angles.y, angles.z);
+
         // Unity's order: about z, then x, then y.
         public static Quaternion Euler(float x, float y, float z) =>
             AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
