@@ -17,8 +17,7 @@ public class UIManager : MonoBehaviour
     public GameObject[] control;
 
     /// <summary>
-    /// The stored control setting is 1-based; 0, the default when unset, makes control[idxControl -
-    /// 1] throw.
+    /// The stored control setting is 1-based; when unset it reads as 2, the menu's default.
     /// </summary>
     private int idxControl;
 
@@ -45,7 +44,7 @@ public class UIManager : MonoBehaviour
         Time.timeScale = 1;
         p = player.GetComponent<PlayerMovementManager>();
 
-        idxControl = PlayerPrefs.GetInt("control");
+        idxControl = PlayerPrefs.GetInt("control", 2);
 
         setCotrols();
 

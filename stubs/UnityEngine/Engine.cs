@@ -188,7 +188,7 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
 
-        public static int GetInt(string key) => Prefs.TryGetValue(key, out string v) && v.StartsWith("i:") ? int.Parse(v.Substring(2)) : 0;
+        public static int GetInt(string key, int defaultValue = 0) => Prefs.TryGetValue(key, out string v) && v.StartsWith("i:") ? int.Parse(v.Substring(2)) : defaultValue;
 
         public static string GetString(string key) => Prefs.TryGetValue(key, out string v) && v.StartsWith("s:") ? v.Substring(2) : "";
 
