@@ -45,6 +45,9 @@ public class swipe : MonoBehaviour {
 
     void movePlayer()
     {
+        // A tap pressed and released between two frames leaves no position.
+        if (mousePos.Count == 0) return;
+
         Vector2 st = mousePos[0];
         Vector2 end = mousePos[mousePos.Count - 1];
 
