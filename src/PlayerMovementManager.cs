@@ -125,13 +125,12 @@ public class PlayerMovementManager : MonoBehaviour {
 
     private void OnTriggerEnter(Collider c)
     {
-        if(c.tag == "spike")
+        // Only the first spike contact counts; dieingTime then holds the time of the game over.
+        if(c.tag == "spike" && !isDie)
         {
             isDie = true;
             afterDie.SetActive(true);
             afterDie.transform.position = transform.position;
-            // Runs on every spike contact, so a second hit adds the absolute time again and delays
-            // the game over panel further.
             dieingTime = Time.time + dieingTime;
 
         }
