@@ -81,8 +81,8 @@ public class SpikesManager : MonoBehaviour {
         // One pattern is built per trap, each marking num different traps.
         for (int i =0; i < traps.Count; i++)
         {
-            // The int upper bound is exclusive, hence max+1; num above the trap count would empty
-            // tempList and make Range return 0, which then throws.
+            // The int upper bound is exclusive, hence max+1; num above the trap count marks every
+            // trap.
             num = Random.Range(min,max+1);
             row = new List<bool>();
 
@@ -98,7 +98,7 @@ public class SpikesManager : MonoBehaviour {
                 tempList.Add(j);
             }
 
-            for (; num != 0; num--)
+            for (; num != 0 && tempList.Count != 0; num--)
             {
                 int idx = Random.Range(0, tempList.Count);
 
