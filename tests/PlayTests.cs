@@ -45,6 +45,11 @@ public class PlayTests : GameTest
         Assert.False(Find("fingure").activeInHierarchy || Find("arrows").activeInHierarchy);
         Run("swipe 300 100 320 500");
         Assert.Equal(new Vector3(1, 0.5f, 1), Player);
+        // A tap pressed and released between two frames.
+        Input.Press(KeyCode.Mouse0);
+        Input.Release(KeyCode.Mouse0);
+        Assert.DoesNotContain("error", Output("wait 0.02"));
+        Assert.Equal(new Vector3(1, 0.5f, 1), Player);
     }
 
     [Fact]
@@ -76,6 +81,12 @@ public class PlayTests : GameTest
             Run("wait 3.1");
             Assert.InRange(Active("spike").Count(s => s.GetComponent<SpikeAnimation>().isPlaying), 1, 3);
         }
+        Play("Trap_Game");
+        OutOfReach();
+        Run("wait 0.1");
+        Find<SpikesManager>("SPIKES").setValues(4, 5, 5, 3, 1);
+        Run("wait 3");
+        Assert.Equal(4, Active("spike").Count(s => s.GetComponent<SpikeAnimation>().isPlaying));
     }
 
     [Fact]
@@ -96,6 +107,7 @@ public class PlayTests : GameTest
     public void Spike_charges_blinking_its_tile_then_rises_and_kills()
     {
         Play("Trap_Game");
+        P.dieingTime = 5;
         Run("wait 1");
         Renderer tile = At("tile", 0, 0).GetComponent<Renderer>();
         Color start = tile.sharedMaterial.color;
@@ -105,6 +117,11 @@ public class PlayTests : GameTest
         Assert.False(P.isDie);
         Run("wait 1.2");
         Assert.True(P.isDie);
+        // A second hit while dying leaves the game over where it was.
+        Run("wait 0.3");
+        At("spike", 0, 0).GetComponent<SpikeAnimation>().play = true;
+        Run("wait 5.3");
+        Assert.True(Find("pan_gameover").activeSelf);
     }
 
     [Fact]
@@ -238,10 +255,14 @@ public class PlayTests : GameTest
     {
         Play("Linear");
         OutOfReach();
+        Find("coin").transform.rotation = Quaternion.Euler(0, 30, 0);
         Transform c = WaitForCoin().transform;
         float y = c.rotation.eulerAngles.y;
         Run("wait 0.5");
         Assert.Equal(45, (c.rotation.eulerAngles.y - y + 360) % 360, 1);
         Assert.Equal(0, c.rotation.eulerAngles.x, 1);
+        c.GetComponent<Rotation>().isReset = true;
+        Run("wait 0.1");
+        Near(new Vector3(0, 30, 0), c.rotation.eulerAngles);
     }
 }
