@@ -75,7 +75,7 @@ public class coin_manager : MonoBehaviour {
 		}
 		for(int i=0;i<x.Length;i++)
 		{
-			c = Instantiate(this.coin.transform,coinParent.transform) as Transform;
+			c = Instantiate(this.coin.transform,coinParent.transform);
 			// The template coin may be inactive, so each copy is switched on explicitly.
 			c.gameObject.SetActive(true);//make it works
 			c.position = new Vector3(x[i],height,z[i]);

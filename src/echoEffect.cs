@@ -11,7 +11,7 @@ public class echoEffect : MonoBehaviour {
 	/// </summary>
 	public void createEcho()
     {
-		GameObject b= Instantiate(echo,transform.position,Quaternion.identity) as GameObject;
+		GameObject b= Instantiate(echo,transform.position,Quaternion.identity);
 		b.GetComponent<Renderer> ().material.color = Mecho.color;
 		Destroy(b,lifeTime);
     }

@@ -28,7 +28,7 @@ public class echo_manager : MonoBehaviour {
 		if (c.tag == "spike") {
 			
 			// Each spike hit spawns its own ripple, removed after 1.5 seconds.
-			GameObject e = Instantiate(sub_echo,transform.position,Quaternion.identity) as GameObject;
+			GameObject e = Instantiate(sub_echo,transform.position,Quaternion.identity);
 			e.SetActive(true);
 			Destroy(e,1.5f);
            
