@@ -21,11 +21,7 @@ public class Rotation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The starting rotation as Euler angles, restored when reset.
-		resetRotate = new Vector3 (
-			transform.rotation.eulerAngles.x,
-			transform.rotation.eulerAngles.y,
-			transform.rotation.eulerAngles.z
-			);
+		resetRotate = transform.rotation.eulerAngles;
 	}
 	
 	// Update is called once per frame
